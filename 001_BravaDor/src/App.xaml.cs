@@ -1,7 +1,8 @@
 using BravaDor.Data;
+using BravaDor.Module;
 using BravaDor.Services;
 using BravaDor.Views;
-
+using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -19,6 +20,7 @@ namespace BravaDor
             // already exists.
             DependencyService.Get<IFileAndDirectoryManager>().CreateFileConfig();
             DataApp.CodeClient = DependencyService.Get<IFileAndDirectoryManager>().GetNumClientFromConfig();
+            VerifyNewVersion();
 
             // The NavigationPage wrapper gives the loading screen a navigation stack and a dark
             // bar.
@@ -31,14 +33,36 @@ namespace BravaDor
 
         protected override void OnStart()
         {
+            DataApp.AppLocalFolder = DependencyService.Get<IFileAndDirectoryManager>().GetLocalAppFolder();
+
+            PermissionMod.AskPermission();
         }
 
         protected override void OnSleep()
         {
+            MessagingCenter.Send(this, "SendRefreshStatePackageToWebService");
         }
 
         protected override void OnResume()
         {
+            VerifyNewVersion();
+            MessagingCenter.Send(this, "RefreshPage");
+        }
+
+        private async void VerifyNewVersion()
+        {
+            if(DataApp.MustVerifyNewVersion)
+            {
+                APKManager apkManager = new APKManager();
+                string filename = await apkManager.downloadLastVersionMustBeInstall();
+                if (String.IsNullOrEmpty(filename))
+                {
+                    return;
+                }
+
+                MainPage = new Views.frmInstallBravaDor(filename);
+                DataApp.MustVerifyNewVersion = false;
+            }
         }
     }
 }

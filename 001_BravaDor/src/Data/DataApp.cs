@@ -30,6 +30,16 @@ public static class DataApp
     /// Mutable static flag shared across the whole app.
     /// </summary>
     public static bool lancementApp = true;
+
+    /// <summary>
+    /// The app's local folder, recorded when the app starts.
+    /// </summary>
+    public static string AppLocalFolder = "";
+
+    /// <summary>
+    /// True until a newer BravaDor has been offered for install.
+    /// </summary>
+    public static bool MustVerifyNewVersion = true;
     
     /// <summary>
     /// Button labels are French strings used as shown on screen.

@@ -1,6 +1,8 @@
+using BravaDor.Services;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 
 // ReSharper disable once CheckNamespace
 namespace BravaDor.Module
@@ -9,7 +11,7 @@ namespace BravaDor.Module
     {
         /// <summary>
         /// Storage read and write are requested only when the OS major version is below 13; from 13
-        /// up this method asks for nothing.
+        /// up the all-files access is checked, and its settings screen opened when not granted.
         /// </summary>
         public static async Task AskPermission()
         {
@@ -30,6 +32,10 @@ namespace BravaDor.Module
                     {
                         await Permissions.RequestAsync<Permissions.StorageWrite>();
                     }
+                }
+                else
+                {
+                    DependencyService.Get<IPackageManagement>().CheckPermissionAndroid13AndAbove();
                 }
             }
             catch (Exception exception)

@@ -13,4 +13,5 @@ public interface IFileAndDirectoryManager
     /// Stores the customer code that GetNumClientFromConfig reads back.
     /// </summary>
     void saveNumClientToConfig(string numClient);
+    string GetLocalAppFolder();
 }
