@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using BravaDor.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BravaDor.Droid.Services.FileAndDirectoryManager))]
+
 namespace BravaDor.Droid.Services
 {
     class FileAndDirectoryManager : IFileAndDirectoryManager
@@ -65,6 +67,11 @@ namespace BravaDor.Droid.Services
                     outputFile.WriteLine(numClient);
                 }
             }
+        }
+
+        public string GetLocalAppFolder()
+        {
+            return pathRepApp;
         }
     }
 }

@@ -10,6 +10,7 @@ using System.Linq;
 using Android.Content;
 using Java.IO;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BravaDor.Droid.Services.PackageManagement))]
 
 namespace BravaDor.Droid.Services
 {
