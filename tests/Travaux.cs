@@ -141,7 +141,7 @@ public class Travaux : Appli
     public void NouvelleVersion_ProposeEtInstalleBravaDorPlusRecent()
     {
         Servir("BravaDor", "1.1", "com.bravador.droid");
-        Demarrer();
+        Demarrer(api: 28);
         Attendre("Une nouvelle version de BravaDor doit être installée.");
         Assert.True(File.Exists(Fichier("BravaDor_1.1.apk")));
         Ecran.Appuyer("btn_Installer");
