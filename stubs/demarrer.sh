@@ -8,7 +8,7 @@ racine=$(cd "$(dirname "$0")/.." && pwd)
 appareil=$(realpath -m "${1:-appareil}")
 catalogue=$(mktemp -d)
 bash "$racine/stubs/BravaDorService/setup.sh"
-dotnet build "$racine/BravaDor.sln" -nologo -v q >/dev/null
+dotnet build "$racine/BravaDor.slnx" -nologo -v q >/dev/null
 # An APK here is a zip holding a plain-text AndroidManifest.xml.
 for app in "Inventaire 2.1 com.exemple.inventaire" "Livraison 1.3 com.exemple.livraison" "BravaDor 1.0 com.bravador.droid"; do
     set -- $app
