@@ -109,7 +109,6 @@ namespace Android.Content.PM
 
     public class PackageInfo
     {
-        public string PackageName { get; init; }
         public string VersionName { get; init; }
     }
 
@@ -122,7 +121,7 @@ namespace Android.Content.PM
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) =>
             Appareil.Paquets().TryGetValue(packageName, out var version)
-                ? new PackageInfo { PackageName = packageName, VersionName = version }
+                ? new PackageInfo { VersionName = version }
                 : throw new InvalidOperationException("NameNotFoundException: " + packageName);
 
         public Intent GetLaunchIntentForPackage(string packageName) =>
@@ -187,7 +186,7 @@ namespace Android.OS
 {
     public sealed class Bundle { }
 
-    public enum BuildVersionCodes { N = 24, Q = 29, R = 30, Tiramisu = 33 }
+    public enum BuildVersionCodes { N = 24, Q = 29, R = 30 }
 
     public static class Build
     {

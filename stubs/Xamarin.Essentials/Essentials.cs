@@ -18,18 +18,12 @@ namespace Xamarin.Essentials
 
     public readonly struct DeviceIdiom
     {
-        readonly string idiom;
-        DeviceIdiom(string idiom) => this.idiom = idiom;
-        public static DeviceIdiom Phone { get; } = new("Phone");
-        public override string ToString() => idiom;
+        public static DeviceIdiom Phone { get; }
     }
 
     public readonly struct DevicePlatform
     {
-        readonly string plateforme;
-        DevicePlatform(string plateforme) => this.plateforme = plateforme;
-        public static DevicePlatform Android { get; } = new("Android");
-        public override string ToString() => plateforme;
+        public static DevicePlatform Android { get; }
     }
 
     public static class DeviceInfo
