@@ -78,8 +78,20 @@ public abstract class Appli : IDisposable
         Ecran.Demarrer();
     }
 
+    /// <summary>Runs the main thread until the condition holds; false when 20 s ran out first.</summary>
+    protected static bool Pomper(Func<bool> condition)
+    {
+        var fin = DateTime.UtcNow.AddSeconds(20);
+        while (!condition())
+        {
+            if (DateTime.UtcNow > fin) return false;
+            Appareil.Executer(TimeSpan.FromMilliseconds(20));
+        }
+        return true;
+    }
+
     protected static void Attendre(string texte) =>
-        Assert.True(Appareil.Pomper(() => Ecran.Texte().Contains(texte)), "Attendu : " + texte + "\n" + Ecran.Texte());
+        Assert.True(Pomper(() => Ecran.Texte().Contains(texte)), "Attendu : " + texte + "\n" + Ecran.Texte());
 
     /// <summary>Waits for the list, and for the refresh that the return from the settings asks.</summary>
     protected static void AttendreListe()

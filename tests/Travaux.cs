@@ -35,7 +35,7 @@ public class Travaux : Appli
     {
         Demarrer(config);
         var navigation = (NavigationPage)Application.Current.MainPage;
-        Assert.True(Appareil.Pomper(() => navigation.CurrentPage.GetType() == page));
+        Assert.True(Pomper(() => navigation.CurrentPage.GetType() == page));
         Assert.Single(navigation.Navigation.NavigationStack);
     }
 

@@ -42,7 +42,7 @@ namespace Android.App
         public IntentSender IntentSender { get; private init; }
 
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) =>
-            new() { IntentSender = new IntentSender(intent) };
+            new() { IntentSender = new IntentSender() };
     }
 }
 
@@ -78,19 +78,17 @@ namespace Android.Content
         public Android.Net.Uri Data { get; private set; }
         public string Type { get; private set; }
         public string Package { get; set; }
-        public ActivityFlags Flags { get; private set; }
 
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
-        public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
-        public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
+        public Intent SetFlags(ActivityFlags flags) => this;
+        public Intent AddFlags(ActivityFlags flags) => this;
         public static Intent CreateChooser(Intent target, string title) => new(ActionChooser);
     }
 
     public sealed class IntentSender
     {
-        internal IntentSender(Intent intent) => Intent = intent;
-        internal Intent Intent { get; }
+        internal IntentSender() { }
     }
 }
 

@@ -32,7 +32,7 @@ public static class Appareil
     public static event Action<string> Message;
 
     /// <summary>The app's AndroidManifest.xml, copied beside its assemblies.</summary>
-    public static XElement Manifeste => XDocument.Load(Ressource("AndroidManifest.xml")).Root;
+    public static XElement Manifeste { get; } = XDocument.Load(Ressource("AndroidManifest.xml")).Root;
     public static string NomPaquet => (string)Manifeste.Attribute("package");
     public static string Ressource(string nom) => Path.Combine(AppContext.BaseDirectory, nom);
 
@@ -90,18 +90,6 @@ public static class Appareil
     {
         if (!file.TryTake(out var action, attente)) return false;
         action();
-        return true;
-    }
-
-    /// <summary>Runs the queue until the condition holds; false when the time ran out first.</summary>
-    public static bool Pomper(Func<bool> condition, double secondes = 20)
-    {
-        var fin = DateTime.UtcNow.AddSeconds(secondes);
-        while (!condition())
-        {
-            if (DateTime.UtcNow > fin) return false;
-            Executer(TimeSpan.FromMilliseconds(20));
-        }
         return true;
     }
 
