@@ -6,7 +6,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using BravaDor.Data;
-using BravaDor.Views;
 using Stubs.Android;
 using Stubs.BravaDorService;
 using Stubs.Lanceur;
@@ -43,10 +42,8 @@ public abstract class Appli : IDisposable
         }
         Environment.SetEnvironmentVariable("APPAREIL_API", null);
         Appareil.Journal.Clear();
-        DataApp.lancementApp = true;
         DataApp.MustVerifyNewVersion = true;
         DataApp.CodeClient = "";
-        typeof(frmListeApplications).GetField("nombreEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
         // The pages of earlier tests no longer hear RefreshPage.
         ((IDictionary)typeof(MessagingCenter).GetField("_subscriptions", BindingFlags.NonPublic | BindingFlags.Instance)
             .GetValue(MessagingCenter.Instance)).Clear();

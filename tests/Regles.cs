@@ -39,6 +39,8 @@ public class Regles : Appli
     [InlineData("2.9", true, "[Mettre à jour]", "L'application est prête à être installée.")]
     [InlineData("2.10", false, "[Ouvrir]", "L'application est à jour.")]
     [InlineData("2.11", false, "[Ouvrir]", "L'application est à jour.")]
+    [InlineData("2", false, "[Mettre à jour]", "L'application peut être téléchargée.")]
+    [InlineData("2.11-beta", false, "[Ouvrir]", "L'application est à jour.")]
     public void Liste_EtatSelonVersionInstalleeEtApkTelecharge(string installee, bool telechargee, string bouton, string message)
     {
         Servir("Inventaire", "2.10", "com.exemple.inventaire");
@@ -79,7 +81,7 @@ public class Regles : Appli
         Demarrer();
         AttendreListe();
         Ecran.Appuyer("btn_ValiderApp", 0);
-        Calme();
+        Attendre("[Alerte] Erreur");
         Ecran.Appuyer("btn_ValiderApp", 1);
         Attendre("btn_ValiderApp : [Installer]");
         Assert.Equal(new[] { Fichier("Inventaire_2.1.apk") }, Directory.GetFiles(DossierAppareil, "*.apk"));

@@ -33,19 +33,25 @@ public class Travaux : Appli
     [InlineData("DEMO-451315", typeof(frmListeApplications))]
     public void Chargement_MeneALaSaisieOuALaListeEtQuitteLaPile(string config, Type page)
     {
-        Demarrer(config);
-        var navigation = (NavigationPage)Application.Current.MainPage;
-        Assert.True(Pomper(() => navigation.CurrentPage.GetType() == page));
-        Assert.Single(navigation.Navigation.NavigationStack);
+        // The second start is the app opened again after Back, in the same process.
+        for (var lancement = 0; lancement < 2; lancement++)
+        {
+            Demarrer(config);
+            var navigation = (NavigationPage)Application.Current.MainPage;
+            Assert.True(Pomper(() => navigation.CurrentPage.GetType() == page));
+            Assert.Single(navigation.Navigation.NavigationStack);
+        }
     }
 
-    [Fact]
-    public void SaisieCode_AjouteLeCodeAConfigEtOuvreLaListe()
+    [Theory]
+    [InlineData("")]
+    [InlineData("\nNAUL-1412112\n")]
+    public void SaisieCode_EcritLeCodeDansConfigEtOuvreLaListe(string config)
     {
         DataApp.ListCodeClient.Add("DEMO-451315");
         try
         {
-            Demarrer("");
+            Demarrer(config);
             Attendre("Veuillez saisir le code client");
             Ecran.Saisir("ent_SaisieCodeClient", " demo-451315 ");
             Ecran.Appuyer("btn_ValiderCodeClient");
@@ -137,15 +143,17 @@ public class Travaux : Appli
         Assert.Contains("Version actuelle : 2.1", Ligne(0));
     }
 
-    [Fact]
-    public void NouvelleVersion_ProposeEtInstalleBravaDorPlusRecent()
+    [Theory]
+    [InlineData("1.1")]
+    [InlineData("2")]
+    public void NouvelleVersion_ProposeEtInstalleBravaDorPlusRecent(string version)
     {
-        Servir("BravaDor", "1.1", "com.bravador.droid");
+        Servir("BravaDor", version, "com.bravador.droid");
         Demarrer(api: 28);
         Attendre("Une nouvelle version de BravaDor doit être installée.");
-        Assert.True(File.Exists(Fichier("BravaDor_1.1.apk")));
+        Assert.True(File.Exists(Fichier($"BravaDor_{version}.apk")));
         Ecran.Appuyer("btn_Installer");
-        Assert.Equal("1.1", Paquet("com.bravador.droid"));
+        Assert.Equal(version, Paquet("com.bravador.droid"));
     }
 
     [Fact]

@@ -20,6 +20,9 @@ namespace BravaDor
             // already exists.
             DependencyService.Get<IFileAndDirectoryManager>().CreateFileConfig();
             DataApp.CodeClient = DependencyService.Get<IFileAndDirectoryManager>().GetNumClientFromConfig();
+            // The process can outlive an App (Back, then the app opened again): each start leaves
+            // its loading screen once.
+            DataApp.lancementApp = true;
             VerifyNewVersion();
 
             // The NavigationPage wrapper gives the loading screen a navigation stack and a dark

@@ -1,5 +1,6 @@
 using BravaDor.BravaDorServiceWeb;
 using BravaDor.Data;
+using BravaDor.Module;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,7 +38,7 @@ public class APKManager
             }
 
             var appInstallee = DependencyService.Get<IPackageManagement>().CheckApplicationInstalledByName(new List<string> { bravaDor.NomApp }).FirstOrDefault();
-            if (appInstallee == null || new Version(bravaDor.VersionApp).CompareTo(new Version(appInstallee.VersionAppInstallee)) <= 0)
+            if (appInstallee == null || VersionMod.LireVersion(bravaDor.VersionApp).CompareTo(VersionMod.LireVersion(appInstallee.VersionAppInstallee)) <= 0)
             {
                 return "";
             }

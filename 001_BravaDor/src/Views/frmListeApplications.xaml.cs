@@ -19,7 +19,7 @@ namespace BravaDor.Views
     {
         private frmListeApplicationsVM VM;
         private bool isDownloading;
-        private static int nombreEvent = 0;
+        private int nombreEvent = 0;
         private static bool premierLancement;
 
         public frmListeApplications()
@@ -55,9 +55,17 @@ namespace BravaDor.Views
         private void checkApplication()
         {
             this.VM.ModifierMessageRecherche(1);
-            BravaDorServiceClient client = new BravaDorServiceClient(DonneesConnexion.Bind, DonneesConnexion.EndP);
-            client.CheckApplicationAvailableAsync(DataApp.OS);
-            client.CheckApplicationAvailableCompleted += client_CheckApplicationAvailableCompleted;
+            try
+            {
+                BravaDorServiceClient client = new BravaDorServiceClient(DonneesConnexion.Bind, DonneesConnexion.EndP);
+                client.CheckApplicationAvailableAsync(DataApp.OS);
+                client.CheckApplicationAvailableCompleted += client_CheckApplicationAvailableCompleted;
+            }
+            catch (Exception)
+            {
+                // Aucun service pour ce code client
+                VM.ModifierMessageRecherche(-1);
+            }
         }
 
         private void client_CheckApplicationAvailableCompleted(object sender, CheckApplicationAvailableCompletedEventArgs e)
@@ -208,6 +216,13 @@ namespace BravaDor.Views
                         ((ListeAppPresentation)e.UserState).MessAppAInstallee();
                     });
                 }
+                else
+                {
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        DisplayAlert("Erreur", "Une erreur est survenue lors du téléchargement de l'application. Si le problème persiste, veuillez informer le service technique.", "Ok");
+                    });
+                }
             }
             catch (Exception)
             {
@@ -219,6 +234,7 @@ namespace BravaDor.Views
             finally
             {
                 this.isDownloading = false;
+                ((BravaDorServiceClient)sender).CloseAsync();
             }
         }
 
@@ -257,8 +273,8 @@ namespace BravaDor.Views
         /// </summary>
         private bool CompareVersion(string strA, string strB)
         {
-            System.Version vA = new System.Version(strA);
-            System.Version vB = new System.Version(strB);
+            System.Version vA = VersionMod.LireVersion(strA);
+            System.Version vB = VersionMod.LireVersion(strB);
 
             if (vA.CompareTo(vB) <= 0)
             {

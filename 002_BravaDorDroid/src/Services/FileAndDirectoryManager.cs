@@ -62,7 +62,7 @@ namespace BravaDor.Droid.Services
 
             if (File.Exists(filePath))
             {
-                using (StreamWriter outputFile = File.AppendText(filePath))
+                using (StreamWriter outputFile = File.CreateText(filePath))
                 {
                     outputFile.WriteLine(numClient);
                 }

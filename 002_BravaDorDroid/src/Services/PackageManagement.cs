@@ -120,7 +120,7 @@ namespace BravaDor.Droid.Services
                 Android.Content.Intent intent = Android.App.Application.Context.PackageManager.GetLaunchIntentForPackage(packageName);
                 intent.SetFlags(ActivityFlags.NoAnimation);
                 Intent.CreateChooser(intent, "SR");
-                intent.SetFlags(ActivityFlags.NewTask);
+                intent.AddFlags(ActivityFlags.NewTask);
                 Android.App.Application.Context.StartActivity(intent);
             }
             catch
