@@ -17,6 +17,7 @@ namespace BravaDor.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class frmListeApplications : ContentPage
     {
+        private const string messErreurTelechargement = "Une erreur est survenue lors du téléchargement de l'application. Si le problème persiste, veuillez informer le service technique.";
         private frmListeApplicationsVM VM;
         private bool isDownloading;
         private int nombreEvent = 0;
@@ -220,7 +221,7 @@ namespace BravaDor.Views
                 {
                     Device.BeginInvokeOnMainThread(() =>
                     {
-                        DisplayAlert("Erreur", "Une erreur est survenue lors du téléchargement de l'application. Si le problème persiste, veuillez informer le service technique.", "Ok");
+                        DisplayAlert("Erreur", messErreurTelechargement, "Ok");
                     });
                 }
             }
@@ -228,7 +229,7 @@ namespace BravaDor.Views
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    DisplayAlert("Erreur", "Une erreur est survenue lors du téléchargement de l'application. Si le problème persiste, veuillez informer le service technique.", "Ok");
+                    DisplayAlert("Erreur", messErreurTelechargement, "Ok");
                 });
             }
             finally
