@@ -47,7 +47,7 @@ namespace BravaDor.Droid.Services
             {
                 string numeroClient = File.ReadLines(filePath).FirstOrDefault();
 
-                if (numeroClient != null && numeroClient.ToString().Trim() != "") {
+                if (numeroClient != null && numeroClient.Trim() != "") {
                     numeroclient = numeroClient.Trim();
                 }
             }

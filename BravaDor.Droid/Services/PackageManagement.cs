@@ -23,7 +23,6 @@ namespace BravaDor.Droid.Services
             var cntx = Android.App.Application.Context;
             var pkgManager = cntx.PackageManager;
             List<ApplicationInfo> inlFlags = pkgManager.GetInstalledApplications(PackageInfoFlags.MatchAll).ToList();
-            string installesApps = string.Join(System.Environment.NewLine + "- ", inlFlags);
             foreach (string appName in listeNomApp)
             {
                 var desiredApp = inlFlags.FirstOrDefault(a => a.PackageName.ToUpper().Contains(appName.ToUpper()));
@@ -105,7 +104,7 @@ namespace BravaDor.Droid.Services
                 else
                 {
                     Intent intent = new Intent(Intent.ActionView);
-                    Android.Net.Uri uri = Android.Net.Uri.FromFile(new Java.IO.File(Path.Combine(pathRepDownload, appName))); ;
+                    Android.Net.Uri uri = Android.Net.Uri.FromFile(new Java.IO.File(Path.Combine(pathRepDownload, appName)));
                     intent.SetDataAndType(uri, "application/vnd.android.package-archive");
                     intent.SetFlags(ActivityFlags.NewTask);
                     context.StartActivity(intent);

@@ -58,10 +58,9 @@ namespace BravaDor.BravaDorServiceWeb
         {
             get
             {
-                var Code = DataApp.CodeClient;
                 var EndP =  "";
 
-                switch (Code.ToUpper().Trim())
+                switch (DataApp.CodeClient.ToUpper().Trim())
                 {
                     case "CORD-315184":
                         EndP = Teldalin;

@@ -17,9 +17,7 @@ namespace BravaDor.Module
         {
             try
             {
-                var permissions = DeviceInfo.Version;
-                var deviceType = DeviceInfo.Idiom;
-                if (permissions.Major < 13)
+                if (DeviceInfo.Version.Major < 13)
                 {
                     // Each permission is requested only when its current status is not Granted, so
                     // an already granted one never shows a prompt.
@@ -55,11 +53,6 @@ namespace BravaDor.Module
             var result = false;
             try
             {
-                var permissions = DeviceInfo.Version;
-                var deviceType = DeviceInfo.Idiom;
-                var device = DeviceInfo.Manufacturer;
-                var os = DeviceInfo.Platform;
-                
                 // Unlike AskPermission, this runs on every OS version.
                 status = await Permissions.CheckStatusAsync<Permissions.StorageRead>();
                 if (status != PermissionStatus.Granted)

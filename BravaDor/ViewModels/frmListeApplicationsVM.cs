@@ -80,17 +80,17 @@ namespace BravaDor.ViewModels
         {
             switch (num)
             {
-                case (short)-1:
+                case -1:
                     Lbl_MessRecherche_Text = messErreurConnexion;
                     Lbl_MessRecherche_IsVisible = true;
                     Lsv_ListeApplications_IsVisible = false;
                     break;
-                case (short)0:
+                case 0:
                     Lbl_MessRecherche_Text = messAucuneApp;
                     Lbl_MessRecherche_IsVisible = true;
                     Lsv_ListeApplications_IsVisible = false;
                     break;
-                case (short)1:
+                case 1:
                     Lbl_MessRecherche_Text = messRechecheApp;
                     Lbl_MessRecherche_IsVisible = true;
                     Lsv_ListeApplications_IsVisible = false;

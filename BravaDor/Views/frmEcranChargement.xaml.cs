@@ -1,7 +1,6 @@
 using BravaDor.Data;
 using BravaDor.ViewModels;
 using System;
-using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -13,8 +12,7 @@ namespace BravaDor.Views
         {
             InitializeComponent();
 
-            frmEcranChargementVM viewModel = new frmEcranChargementVM();
-            BindingContext = viewModel;
+            BindingContext = new frmEcranChargementVM();
 
             Appearing += FrmEcranChargement_Appearing;
         }
@@ -39,7 +37,7 @@ namespace BravaDor.Views
             }
         }
 
-        private void navigateToListeApp([CallerMemberName] string caller = "")
+        private void navigateToListeApp()
         {
             pgb_Loading.Progress = 1;
             frmListeApplications pageListeApplication = new frmListeApplications();

@@ -26,7 +26,7 @@ namespace BravaDor.Views
                 // The code is trimmed and upper-cased, the same form that was checked against
                 // ListCodeClient, so "abc " is stored as "ABC".
                 string numSaisie = ent_SaisieCodeClient.Text.ToUpper().Trim();
-                DataApp.CodeClient = ent_SaisieCodeClient.Text.ToUpper().Trim();
+                DataApp.CodeClient = numSaisie;
                 // The code is written to the device configuration before navigating.
                 DependencyService.Get<IFileAndDirectoryManager>().saveNumClientToConfig(numSaisie);
                 navigateToListeApp();

@@ -16,16 +16,6 @@ namespace Xamarin.Essentials
         public PermissionException(string message) : base(message) { }
     }
 
-    public readonly struct DeviceIdiom
-    {
-        public static DeviceIdiom Phone { get; }
-    }
-
-    public readonly struct DevicePlatform
-    {
-        public static DevicePlatform Android { get; }
-    }
-
     public static class DeviceInfo
     {
         /// <summary>The Android version of the stand-in's API level.</summary>
@@ -39,9 +29,6 @@ namespace Xamarin.Essentials
             25 or 24 => new Version(7, Appareil.NiveauApi - 24),
             _ => new Version(6, 0),
         };
-        public static DeviceIdiom Idiom => DeviceIdiom.Phone;
-        public static DevicePlatform Platform => DevicePlatform.Android;
-        public static string Manufacturer => "Appareil";
     }
 
     public static class MainThread
