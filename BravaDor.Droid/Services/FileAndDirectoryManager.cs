@@ -45,10 +45,10 @@ namespace BravaDor.Droid.Services
           
             if (File.Exists(filePath))
             {
-                string numeroClient = File.ReadLines(filePath).FirstOrDefault();
+                string premiereLigne = File.ReadLines(filePath).FirstOrDefault();
 
-                if (numeroClient != null && numeroClient.Trim() != "") {
-                    numeroclient = numeroClient.Trim();
+                if (premiereLigne != null && premiereLigne.Trim() != "") {
+                    numeroclient = premiereLigne.Trim();
                 }
             }
 

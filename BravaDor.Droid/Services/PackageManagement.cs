@@ -22,10 +22,10 @@ namespace BravaDor.Droid.Services
             List<AppInfos> listApps = new List<AppInfos>();
             var cntx = Android.App.Application.Context;
             var pkgManager = cntx.PackageManager;
-            List<ApplicationInfo> inlFlags = pkgManager.GetInstalledApplications(PackageInfoFlags.MatchAll).ToList();
+            List<ApplicationInfo> installedApps = pkgManager.GetInstalledApplications(PackageInfoFlags.MatchAll).ToList();
             foreach (string appName in listeNomApp)
             {
-                var desiredApp = inlFlags.FirstOrDefault(a => a.PackageName.ToUpper().Contains(appName.ToUpper()));
+                var desiredApp = installedApps.FirstOrDefault(a => a.PackageName.ToUpper().Contains(appName.ToUpper()));
 
                 if (desiredApp != null)
                 {

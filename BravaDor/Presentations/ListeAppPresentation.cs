@@ -21,7 +21,7 @@ namespace BravaDor.Presentations
 
         public bool IsDonwloaded;
 
-        public string NomApp { get; set; }
+        public string NomComplet { get; set; }
 
         public string NomPackage { get; set; }
 
@@ -145,7 +145,7 @@ namespace BravaDor.Presentations
             Lbl_NomApp_Text = app.NomApp;
             Lbl_VersionAppActuelle_Text = "Version actuelle : " + app.VersionAppInstallee;
             Lbl_VersionAppDisponible_Text = "Version disponible : " + app.VersionAppDisponible;
-            NomApp = app.NomComplet;
+            NomComplet = app.NomComplet;
             NomPackage = app.NomPackage;
             IsDonwloaded = app.IsDownloaded;
 

@@ -76,14 +76,14 @@ namespace BravaDor.Views
                 if (e.Error == null && e.Result.Any())
                 {
                     List<AppInfos> appsPresentPourBravaDor = new List<AppInfos>();
-                    List<string> appsPresentSurDevice = new List<string>();
+                    List<string> nomsAppsDisponibles = new List<string>();
 
                     foreach (var app in e.Result)
                     {
-                        appsPresentSurDevice.Add(app.NomApp);
+                        nomsAppsDisponibles.Add(app.NomApp);
                     }
 
-                    List<AppInfos> listeAppPresente = DependencyService.Get<IPackageManagement>().CheckApplicationInstalledByName(appsPresentSurDevice);
+                    List<AppInfos> listeAppPresente = DependencyService.Get<IPackageManagement>().CheckApplicationInstalledByName(nomsAppsDisponibles);
 
                     foreach (BravaDorApp appDispo in e.Result)
                     {
@@ -151,7 +151,7 @@ namespace BravaDor.Views
         {
             var butt = (Button)sender;
             ListeAppPresentation itemActuelle = (ListeAppPresentation)butt.BindingContext;
-            string nomAppComplet = itemActuelle.NomApp;
+            string nomAppComplet = itemActuelle.NomComplet;
             string nomPackage = itemActuelle.NomPackage;
 
             await PermissionMod.AskPermission();
