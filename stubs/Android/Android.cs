@@ -102,7 +102,6 @@ namespace Android.Content.PM
     public class ApplicationInfo
     {
         public string PackageName { get; init; }
-        public override string ToString() => "ApplicationInfo{" + PackageName + "}";
     }
 
     public class PackageInfo
